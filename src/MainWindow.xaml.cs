@@ -510,15 +510,15 @@ namespace MagicScreenshotWPF
                 // breaks the caller.
                 if (Application.Current.Dispatcher.CheckAccess())
                 {
-                    MyNotifyIcon.ShowBalloonTip(title, text, Hardcodet.Wpf.TaskbarNotification.BalloonIcon.Info);
+                    MyNotifyIcon.ShowNotification(title, text, H.NotifyIcon.Core.NotificationIcon.Info);
                 }
                 else
                 {
                     Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Background, (Action)(() =>
                     {
-                        MyNotifyIcon.ShowBalloonTip(title,
+                        MyNotifyIcon.ShowNotification(title,
                             text,
-                            Hardcodet.Wpf.TaskbarNotification.BalloonIcon.Info);
+                            H.NotifyIcon.Core.NotificationIcon.Info);
                     }));
                 }
             }

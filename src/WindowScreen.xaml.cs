@@ -280,6 +280,7 @@ namespace MagicScreenshotWPF
                 CroppedBitmap crpBmp = CropBitmap(startPoint, transformPoint);
                 dc.DrawImage(crpBmp, cla);
             }
+            drawingSurface.AddVisual(selectVisual);
             ShowToolbars();
         }
 

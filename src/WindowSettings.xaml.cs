@@ -32,7 +32,7 @@ namespace MagicScreenshotWPF
 
         private void LoadCurrentSettings()
         {
-            // The index must match the order of the ListBoxItems in the XAML (PNG, JPG, BMP). A
+            // The index must match the order of the ListBoxItems in the XAML (JPG, BMP, PNG). A
             // stored value outside 0..2 falls back to the first item.
             if ( Core.Settings.Instance.sImageType < 0 || Core.Settings.Instance.sImageType > 2 )
             {
@@ -43,8 +43,8 @@ namespace MagicScreenshotWPF
                 lbImageType.SelectedIndex = Core.Settings.Instance.sImageType;
             }
 
-            // Same rule for quality: 0..2 maps to High, Medium, Low, and anything else falls back
-            // to High.
+            // Same rule for quality: 0..2 maps to Low, Medium, High, and anything else falls back
+            // to Low.
             if ( Core.Settings.Instance.iQualityImg < 0 || Core.Settings.Instance.iQualityImg > 2 )
             {
                 lbImageQuality.SelectedIndex = 0;

@@ -237,7 +237,7 @@ namespace MagicScreenshotWPF.Core
             {
                 // A missing Run key makes this throw; the catch reports it and tells the user.
                 if (Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run").GetValue("MagicScreenshotWPF") == null)
-                    Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true).SetValue("MagicScreenshotWPF", System.Windows.Application.Current.StartupUri.ToString());
+                    Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true).SetValue("MagicScreenshotWPF", System.Reflection.Assembly.GetEntryAssembly().Location);
             }
             catch (Exception ex)
             {
