@@ -49,6 +49,24 @@ namespace MagicScreenshotWPF.Tests
         }
 
         [Fact]
+        public async Task ErrorReportReachesTheLogService()
+        {
+            using (var server = new LoopbackServer(path => LoopbackServer.SoapEnvelope(
+                "<ClickSimpleResponse xmlns=\"http://tempuri.org/\"><ClickSimpleResult>logged</ClickSimpleResult></ClickSimpleResponse>")))
+            {
+                // ServiceTools.WriteToWebService sends its reports this way through its shared client.
+                var client = new LogServiceSoapClient();
+                var completed = new TaskCompletionSource<ClickSimpleCompletedEventArgs>();
+                client.ClickSimpleCompleted += (sender, e) => completed.TrySetResult(e);
+                client.ClickSimpleAsync("Magic Screenshot WPF : FRIENDLY: test");
+
+                Assert.Same(completed.Task, await Task.WhenAny(completed.Task, Task.Delay(TimeSpan.FromSeconds(60))));
+                Assert.Equal("logged", completed.Task.Result.Result);
+                Assert.Contains("<txt>Magic Screenshot WPF : FRIENDLY: test</txt>", server.Requests.Single());
+            }
+        }
+
+        [Fact]
         public void PublicSwitchReachesTheScreenshotService()
         {
             using (var server = new LoopbackServer(path => LoopbackServer.SoapEnvelope(
