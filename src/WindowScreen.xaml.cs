@@ -190,7 +190,7 @@ namespace MagicScreenshotWPF
             using (DrawingContext dc = dv.RenderOpen())
                 dc.DrawImage(newFormatedBitmapSource, rect);
             // The backdrop is the first visual on the surface. PreviousAction never removes the
-            // first two visuals, which in the Part flow are this backdrop and selectVisual.
+            // first two visuals, which are this backdrop and selectVisual.
             drawingSurface.AddVisual(dv);
 
             if (type == ScreenshotType.Full)
