@@ -26,8 +26,12 @@ namespace MagicScreenshotWPF.Tests
 
             // Save writes on its own thread; wait until the whole file is there.
             var watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < 10000 && !(File.Exists(path) && ReadOrEmpty().Contains("<sLocale>es</sLocale>") && ReadOrEmpty().TrimEnd().EndsWith("</Settings>")))
+            string saved = ReadOrEmpty();
+            while (watch.ElapsedMilliseconds < 10000 && !(saved.Contains("<sLocale>es</sLocale>") && saved.TrimEnd().EndsWith("</Settings>")))
+            {
                 Thread.Sleep(50);
+                saved = ReadOrEmpty();
+            }
             Thread.Sleep(100);
 
             Settings.Reload();
