@@ -55,7 +55,12 @@ namespace MagicScreenshotWPF.Tests
         {
             try
             {
-                return File.ReadAllText(path);
+                // Share write access, or a read that overlaps SaveAsync's open makes Mono refuse the save.
+                using (var stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (var reader = new StreamReader(stream))
+                {
+                    return reader.ReadToEnd();
+                }
             }
             catch (IOException)
             {
