@@ -74,6 +74,49 @@ namespace MagicScreenshotWPF.Tests
         }
 
         [Fact]
+        public void UpdateAndDeleteFindANameWithAnApostrophe()
+        {
+            AddCapture("John's.png", new DateTime(2026, 1, 1));
+            AddCapture("b.png", new DateTime(2026, 1, 2));
+
+            ShellFolder.UpdateElementScreenshotsXmlAsSent("John's.png");
+            ShellFolder.UpdateElementScreenshotsXmlAsPublic("John's.png", true);
+            var john = ShellFolder.LoadScreenshotsXml().Single(s => s.Filename == "John's.png");
+            Assert.Equal("True", john.IsSent);
+            Assert.Equal("True", john.IsPublic);
+
+            ShellFolder.DeleteElementScreenshotsXml("John's.png");
+            Assert.Equal(new[] { "b.png" }, ShellFolder.LoadScreenshotsXml().Select(s => s.Filename));
+        }
+
+        [Fact]
+        public void UpdateAndDeleteIgnoreANameNotInTheHistory()
+        {
+            AddCapture("a.png", new DateTime(2026, 1, 1));
+
+            ShellFolder.UpdateElementScreenshotsXmlAsSent("missing.png");
+            ShellFolder.UpdateElementScreenshotsXmlAsPublic("missing.png", true);
+            ShellFolder.DeleteElementScreenshotsXml("missing.png");
+
+            var a = ShellFolder.LoadScreenshotsXml().Single();
+            Assert.Equal("a.png", a.Filename);
+            Assert.Equal("False", a.IsSent);
+            Assert.Equal("False", a.IsPublic);
+        }
+
+        [Fact]
+        public void AddKeepsAHistoryFileThatCannotBeRead()
+        {
+            string history = ShellFolder.DocumentsFolderSys() + Path.DirectorySeparatorChar + "Screenshots.xml";
+            const string damaged = "<ArrayOfScreenshotFile><ScreenshotFile><Filename>a.png</Filename>";
+            File.WriteAllText(history, damaged);
+
+            AddCapture("b.png", new DateTime(2026, 1, 2));
+
+            Assert.Equal(damaged, File.ReadAllText(history));
+        }
+
+        [Fact]
         public void UpdateWithoutHistoryFileThrows()
         {
             Assert.Throws<Exception>(() => ShellFolder.UpdateElementScreenshotsXmlAsSent("a.png"));

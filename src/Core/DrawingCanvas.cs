@@ -124,10 +124,10 @@ namespace MagicScreenshotWPF.Core
         /// </returns>
         public DrawingVisual GetVisual(Point point)
         {
-            // Returns the topmost visual under the point, or null when that visual is not a
-            // DrawingVisual.
+            // Returns the topmost visual under the point, or null when nothing is hit or that
+            // visual is not a DrawingVisual.
             HitTestResult hitResult = VisualTreeHelper.HitTest(this, point);
-            return hitResult.VisualHit as DrawingVisual;
+            return hitResult?.VisualHit as DrawingVisual;
         }
 
         #endregion

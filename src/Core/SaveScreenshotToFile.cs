@@ -71,7 +71,8 @@ namespace MagicScreenshotWPF.Core
                 ( (JpegBitmapEncoder)encoder ).QualityLevel = _quality;
             }
 
-            using ( FileStream stream = File.OpenWrite( filename ) )
+            // File.Create truncates an existing file, so no old bytes are left after the image.
+            using ( FileStream stream = File.Create( filename ) )
             {
                 encoder.Save( stream );
                 // The returned size is the stream length after encoding.

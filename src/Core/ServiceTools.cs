@@ -41,6 +41,8 @@ namespace MagicScreenshotWPF.Core
             {
                 s = BuildErrorToSend(s);
                 client.ClickSimpleAsync("Magic Screenshot WPF : " + s);
+                // Taken off first, so the shared client holds one subscription, not one per report.
+                client.ClickSimpleCompleted -= new EventHandler<ClickSimpleCompletedEventArgs>(client_ClickSimpleCompleted);
                 client.ClickSimpleCompleted += new EventHandler<ClickSimpleCompletedEventArgs>(client_ClickSimpleCompleted);
             }
             catch
@@ -158,6 +160,15 @@ namespace MagicScreenshotWPF.Core
             catch
             {
                 dotNetVersion = "unknown";
+            }
+
+            try
+            {
+                cultureInfo = System.Globalization.CultureInfo.CurrentCulture.Name;
+            }
+            catch
+            {
+                cultureInfo = "unknown";
             }
 
             try

@@ -12,6 +12,7 @@ namespace MagicScreenshotWPF.Core
     {
         private static Settings instance;
         private static object lockFlag = new object();
+        private static object saveLock = new object();
         [XmlIgnore]
         public static Settings Instance
         {
@@ -60,7 +61,8 @@ namespace MagicScreenshotWPF.Core
         }
         /// <summary>
         /// Returns at once; a background thread writes the shared instance, not necessarily this
-        /// object, and failures are only reported.
+        /// object, and failures are only reported. The writer threads take turns, so a second
+        /// Save waits for the first instead of failing on the open file.
         /// </summary>
         public void Save()
         {
@@ -71,12 +73,15 @@ namespace MagicScreenshotWPF.Core
         {
             try
             {
-                // FileMode.Create truncates any existing file before writing.
-                using (FileStream fs = new FileStream(ShellFolder.DocumentsFolderSys() + "configWPF.xml", FileMode.Create))
+                lock (saveLock)
                 {
-                    XmlSerializer xmlSer = new XmlSerializer(typeof(Settings));
-                    xmlSer.Serialize(fs, instance);
-                    fs.Close();
+                    // FileMode.Create truncates any existing file before writing.
+                    using (FileStream fs = new FileStream(ShellFolder.DocumentsFolderSys() + "configWPF.xml", FileMode.Create))
+                    {
+                        XmlSerializer xmlSer = new XmlSerializer(typeof(Settings));
+                        xmlSer.Serialize(fs, instance);
+                        fs.Close();
+                    }
                 }
             }
             catch (Exception ex)

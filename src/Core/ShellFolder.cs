@@ -196,8 +196,19 @@ namespace MagicScreenshotWPF.Core
 
             // The whole history is reloaded, the new entry is appended, and the file is rewritten.
             // LoadScreenshotsXml returns the list newest first, so the file is stored in that
-            // order with the new element at the end.
-            List<ScreenshotFile> xmlElems = LoadScreenshotsXml();
+            // order with the new element at the end. A file that can't be read is reported and
+            // left as it is, rather than overwritten with the new entry alone.
+            List<ScreenshotFile> xmlElems;
+            try
+            {
+                xmlElems = LoadScreenshotsXml();
+            }
+            catch (Exception ex)
+            {
+                ServiceTools.WriteToWebService("ShellFolder/AddElementScreenshotsXml : can't read screenshots.xml", ex);
+                return;
+            }
+
             xmlElems.Add(element);
 
             // Write to the file
@@ -252,12 +263,13 @@ namespace MagicScreenshotWPF.Core
                 throw new Exception();
             }
 
-            // Read the have
-            XmlNode nTmp = xmlDocument.SelectSingleNode("/ArrayOfScreenshotFile/ScreenshotFile[Filename='" + filename + "']/IsSent");
-            // The query relies on the element names XmlSerializer writes for List<ScreenshotFile>:
+            // Read the have. A name that is not in the history is ignored.
+            XmlNode nTmp = FindScreenshotNode(xmlDocument, filename)?["IsSent"];
+            if (nTmp == null) return;
+            // The lookup relies on the element names XmlSerializer writes for List<ScreenshotFile>:
             // root ArrayOfScreenshotFile, items ScreenshotFile, and the child elements Filename,
             // IsSent and IsPublic. Renaming those properties, or adding XML naming attributes to
-            // ScreenshotFile, changes what these queries find.
+            // ScreenshotFile, changes what these lookups find.
             nTmp.InnerText = true.ToString();
             xmlDocument.Save(xmlPath);
         }
@@ -287,8 +299,9 @@ namespace MagicScreenshotWPF.Core
                 throw new Exception();
             }
 
-            // Read the have
-            XmlNode nTmp = xmlDocument.SelectSingleNode("/ArrayOfScreenshotFile/ScreenshotFile[Filename='" + filename + "']/IsPublic");
+            // Read the have. A name that is not in the history is ignored.
+            XmlNode nTmp = FindScreenshotNode(xmlDocument, filename)?["IsPublic"];
+            if (nTmp == null) return;
             nTmp.InnerText = isPublic.ToString();
             xmlDocument.Save(xmlPath);
         }
@@ -315,11 +328,22 @@ namespace MagicScreenshotWPF.Core
                 throw new Exception();
             }
 
-            // Read the have
-            XmlNode nTmp = xmlDocument.SelectSingleNode("/ArrayOfScreenshotFile/ScreenshotFile[Filename='" + filename + "']");
+            // Read the have. A name that is not in the history is ignored.
+            XmlNode nTmp = FindScreenshotNode(xmlDocument, filename);
+            if (nTmp == null) return;
             XmlNode nTmp2 = xmlDocument.SelectSingleNode("/ArrayOfScreenshotFile");
             nTmp2.RemoveChild(nTmp);
             xmlDocument.Save(xmlPath);
+        }
+
+        /// <summary>
+        ///     Finds the history entry with this file name, or null. The name is compared as a
+        ///     string, not put into an XPath query, so an apostrophe in it needs no quoting.
+        /// </summary>
+        private static XmlNode FindScreenshotNode(XmlDocument xmlDocument, string filename)
+        {
+            return xmlDocument.SelectNodes("/ArrayOfScreenshotFile/ScreenshotFile").Cast<XmlNode>()
+                .FirstOrDefault(n => n["Filename"] != null && n["Filename"].InnerText == filename);
         }
 
         /// <summary>
@@ -377,8 +401,8 @@ namespace MagicScreenshotWPF.Core
             string xmlPath = DocumentsFolderSys() + Path.DirectorySeparatorChar + "Screenshots.xml";
             var xmlElems = new List<ScreenshotFile>();
 
-            // A missing file gives an empty list. So does a file that fails to deserialize,
-            // because that exception is swallowed.
+            // A missing file gives an empty list. A file that fails to deserialize throws, so
+            // AddElementScreenshotsXml does not take it for an empty history.
             if (File.Exists(xmlPath))
             {
                 using (var myReader = new StreamReader(xmlPath))
@@ -391,6 +415,7 @@ namespace MagicScreenshotWPF.Core
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                     finally
                     {
