@@ -446,9 +446,9 @@ namespace MagicScreenshotWPF
         {
             if (this.IsScreenshotOrSendingPhase == false)
             {
-                if (Settings.Instance.bUsedCtrlPrintScreen == false)
+                if (Settings.Instance.bUsedPrintScreen == false)
                 {
-                    Settings.Instance.bUsedCtrlPrintScreen = true;
+                    Settings.Instance.bUsedPrintScreen = true;
                     Settings.Instance.Save();
                 }
 
@@ -463,9 +463,9 @@ namespace MagicScreenshotWPF
         {
              if (this.IsScreenshotOrSendingPhase == false)
              {
-                 if (Settings.Instance.bUsedPrintScreen == false)
+                 if (Settings.Instance.bUsedCtrlPrintScreen == false)
                 {
-                    Settings.Instance.bUsedPrintScreen = true;
+                    Settings.Instance.bUsedCtrlPrintScreen = true;
                     Settings.Instance.Save();
                 }
 
@@ -609,6 +609,9 @@ namespace MagicScreenshotWPF
             // as a form-encoded PUT to the same HostRESTful address, keyed by the same file name.
             responseMessage.ContinueWith((task) =>
                 {
+                    // The POST is over: disposing the request closes its content and the file.
+                    req.Dispose();
+                    client.Dispose();
                     try
                     {
                         bool isGoodTask = ServiceTools.HttpResult(task, "App/hotSilentSend_HotKeyPressed : upload file to server");
@@ -644,6 +647,7 @@ namespace MagicScreenshotWPF
 
                             post.ContinueWith((postTask) =>
                             {
+                                client2.Dispose();
                                 try
                                 {
                                     bool isGood = ServiceTools.HttpResult(postTask, "App/hotSilentSend_HotKeyPressed : add description");
@@ -664,8 +668,9 @@ namespace MagicScreenshotWPF
                             ShellFolder.UpdateElementScreenshotsXmlAsSent(Path.GetFileName(filename));
                         }                        
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        ServiceTools.WriteToWebService("App/hotSilentSend_HotKeyPressed : error after upload", ex);
                     }
                 },
                 cancellationToken

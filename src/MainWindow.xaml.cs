@@ -661,6 +661,8 @@ namespace MagicScreenshotWPF
                     }
                 }
             }
+            // Anything but files, such as text, sends nothing and releases the sending flag.
+            else ((App)Application.Current).IsScreenshotOrSendingPhase = false;
         }
 
         private void MyNotifyIcon_Drop(object sender, DragEventArgs e)

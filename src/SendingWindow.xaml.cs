@@ -377,7 +377,8 @@ namespace MagicScreenshotWPF
         private void TryToSendAgain(string error)
         {
             //отдать на главный поток
-            if (this.Visibility != Visibility.Hidden)
+            // Called from a pool thread, so Visibility is read on the window's own thread.
+            if (this.Dispatcher.Invoke(() => this.Visibility) != Visibility.Hidden)
             {
                 // This runs only while the window is visible. Hidden means either the whole body
                 // was already sent and the links window is up, or a retry window already took

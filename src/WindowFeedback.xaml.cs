@@ -108,6 +108,10 @@ namespace MagicScreenshotWPF
 
         private void client_ToolFeedBackCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            // The call is over either way: the channel is closed, or aborted after a failure.
+            var client = (LogService.LogServiceSoapClient)sender;
+            if (e.Error == null) client.Close(); else client.Abort();
+
             // Any failure of the call is reported to the user as being offline.
             if (e.Error == null)
             {

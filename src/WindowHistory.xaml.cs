@@ -45,6 +45,7 @@ namespace MagicScreenshotWPF
                 ServiceTools.WriteToWebService( "WindowHistory/ctor : Error during LoadScreenshots", exc );
                 MessageBox.Show( "Unknown error" );
                 this.Close();
+                return;
             }
 
             if ( elements.Count == 0 ) btnDeleteAll.IsEnabled = false;
@@ -200,6 +201,7 @@ namespace MagicScreenshotWPF
                     ServiceTools.WriteToWebService( "WindowHistory/btnDeleteAll_Click : Error during LoadScreenshots", exc );
                     MessageBox.Show( "Unknown error during deleting files" );
                     this.Close();
+                    return;
                 }
 
                 // The grid is emptied before the files are removed.
@@ -240,6 +242,7 @@ namespace MagicScreenshotWPF
                 // in the continuation.
                 http.DeleteAsync( ( Application.Current as App ).HostRESTful + array_to_delete ).ContinueWith( postTask =>
                 {
+                    http.Dispose();
                     bool result = ServiceTools.HttpResult( postTask, "ControlHistoryElement/btnDeleteAll_Click : Delete all screenshots from server" );
 
                     if ( result )

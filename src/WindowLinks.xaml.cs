@@ -143,11 +143,12 @@ namespace MagicScreenshotWPF
 
                     }
                 }
+
+                // Resetting lets the same item be picked again. It raises SelectionChanged with -1,
+                // and the check above keeps that pass from copying anything or fading again.
+                cbActions.SelectedIndex = -1;
+                FadeClosing();
             }
-            // Resetting lets the same item be picked again. It raises SelectionChanged with -1,
-            // and the check above keeps that pass from copying anything.
-            cbActions.SelectedIndex = -1;
-            FadeClosing();
         }
         #endregion
     }

@@ -777,11 +777,12 @@ namespace MagicScreenshotWPF
             }
             else
             {
+                // A release anywhere ends a stroke, so moving back into the area without the button
+                // draws nothing.
+                if (mode == PaintMode.PENCIL || mode == PaintMode.MARKER || mode == PaintMode.MARKERCLEAR || mode == PaintMode.ARROW) isDrawingLine = false;
+
                 if (IsInsideArea(e.GetPosition(drawingSurface)))
                 {
-                    // Only a release inside the area ends a stroke.
-                    if (mode == PaintMode.PENCIL || mode == PaintMode.MARKER || mode == PaintMode.MARKERCLEAR || mode == PaintMode.ARROW) isDrawingLine = false;
-
                     if (mode == PaintMode.PENCIL)
                     {
                         // A click without movement adds no segments. The empty visual is removed
@@ -1039,9 +1040,10 @@ namespace MagicScreenshotWPF
                 long length = 0;
                 try
                 {
-                    // SaveFile logs and swallows its own exceptions, so length can be 0 here
-                    // without reaching the catch.
+                    // SaveFile logs and swallows its own exceptions and then returns 0, so a zero
+                    // length is passed on to the catch, and nothing is recorded.
                     length = SaveFile(filename, 95);
+                    if (length == 0) throw new CannotAccessException();
                 }
                 catch (Exception ex)
                 {
@@ -1049,6 +1051,7 @@ namespace MagicScreenshotWPF
                     System.Windows.MessageBox.Show(Properties.Resources._ScreenshotFailed);
                     (Application.Current as App).IsScreenshotOrSendingPhase = false;
                     Close();
+                    return;
                 }
 
                 ScreenshotFile sf = new ScreenshotFile()
@@ -1084,6 +1087,14 @@ namespace MagicScreenshotWPF
                 // also listed as a saved screenshot.
                 int quality = 100;
                 long result = SaveFile(path, quality);
+                // 0 means SaveFile failed and logged it: there is no file to record or copy.
+                if (result == 0)
+                {
+                    System.Windows.MessageBox.Show(Properties.Resources._ScreenshotFailed);
+                    (Application.Current as App).IsScreenshotOrSendingPhase = false;
+                    Close();
+                    return;
+                }
                 ScreenshotFile sf = new ScreenshotFile()
                 {
                     DateCreated = DateTime.Now,

@@ -93,7 +93,8 @@ namespace MagicScreenshotWPF
 
         private void btnCancel_Click( object sender, RoutedEventArgs e )
         {
-            dispatcherTimer.Stop();
+            // The timer is null when StartTimer was never called.
+            if ( dispatcherTimer != null ) dispatcherTimer.Stop();
             this.Close();
         }
 
