@@ -118,11 +118,11 @@ namespace MagicScreenshotWPF
                 // A language passed on the command line completes first-start setup without
                 // showing WindowLanguage. It also turns on autostart and clears firstStart, so the
                 // next start goes straight to MainWindow.
-                if (!string.IsNullOrWhiteSpace((Application.Current as App).InitLanguage))
+                if (!string.IsNullOrWhiteSpace(this.InitLanguage))
                 {
                     ServiceTools.AddToAutoStart();
 
-                    Settings.Instance.sLocale = (Application.Current as App).InitLanguage;
+                    Settings.Instance.sLocale = this.InitLanguage;
                     Settings.Instance.firstStart = false;
                     Settings.Instance.dateOfFirstStart = DateTime.Now;
                     Settings.Instance.bAutoStart = true;
@@ -404,39 +404,39 @@ namespace MagicScreenshotWPF
                     ServiceTools.WriteToWebService("App/hotUpload_HotKeyPressed : file not found", ex2);
 
                     MessageBox.Show(MagicScreenshotWPF.Properties.Resources._UploadFileErrorNotFound);
-                    (Application.Current as App).IsScreenshotOrSendingPhase = false;
-                    (Application.Current as App).IsUploadOpenFileDialog = false;
+                    this.IsScreenshotOrSendingPhase = false;
+                    this.IsUploadOpenFileDialog = false;
                 }
                 catch (CannotAccessException ex3)
                 {
                     ServiceTools.WriteToWebService("App/hotUpload_HotKeyPressed : can't access", ex3);
 
                     MessageBox.Show(MagicScreenshotWPF.Properties.Resources._UploadFileErrorCannotAccess);
-                    (Application.Current as App).IsScreenshotOrSendingPhase = false;
-                    (Application.Current as App).IsUploadOpenFileDialog = false;
+                    this.IsScreenshotOrSendingPhase = false;
+                    this.IsUploadOpenFileDialog = false;
                 }
                 catch (UploadFileInvalidFormatException ex4)
                 {
                     ServiceTools.WriteToWebService("App/hotUpload_HotKeyPressed : invalid format", ex4);
 
                     MessageBox.Show(MagicScreenshotWPF.Properties.Resources._UploadFileErrorInvalidFormat);
-                    (Application.Current as App).IsScreenshotOrSendingPhase = false;
-                    (Application.Current as App).IsUploadOpenFileDialog = false;
+                    this.IsScreenshotOrSendingPhase = false;
+                    this.IsUploadOpenFileDialog = false;
                 }
                 catch (UploadFileInvalidExtentionException ex5)
                 {
                     ServiceTools.WriteToWebService("App/hotUpload_HotKeyPressed : invalid extention", ex5);
 
                     MessageBox.Show(MagicScreenshotWPF.Properties.Resources._UploadFileErrorInvalidFormat);
-                    (Application.Current as App).IsScreenshotOrSendingPhase = false;
-                    (Application.Current as App).IsUploadOpenFileDialog = false;
+                    this.IsScreenshotOrSendingPhase = false;
+                    this.IsUploadOpenFileDialog = false;
                 }
                 catch (Exception ex6)
                 {
                     ServiceTools.WriteToWebService("App/hotUpload_HotKeyPressed : can't send file by unknown reasons", ex6);
                     MessageBox.Show(MagicScreenshotWPF.Properties.Resources._UploadFileErrorUknown);
-                    (Application.Current as App).IsScreenshotOrSendingPhase = false;
-                    (Application.Current as App).IsUploadOpenFileDialog = false;
+                    this.IsScreenshotOrSendingPhase = false;
+                    this.IsUploadOpenFileDialog = false;
                 }
 
             }
@@ -595,7 +595,7 @@ namespace MagicScreenshotWPF
             
             req.Method = HttpMethod.Post;
             req.Content = formData;
-            req.RequestUri = new Uri((Application.Current as App).HostRESTful);
+            req.RequestUri = new Uri(this.HostRESTful);
 
             // The progress handler is placed in the client pipeline so send progress is reported
             // through HttpSendProgress.
@@ -643,7 +643,7 @@ namespace MagicScreenshotWPF
                             pairs.Add(new KeyValuePair<string, string>("lang", lang));
 
                             var content = new FormUrlEncodedContent(pairs);
-                            var post = client2.PutAsync((Application.Current as App).HostRESTful, content);
+                            var post = client2.PutAsync(this.HostRESTful, content);
 
                             post.ContinueWith((postTask) =>
                             {
@@ -747,7 +747,7 @@ namespace MagicScreenshotWPF
         /// </summary>
         public void ActiveMainWindow()
         {
-            WindowCollection windows = (Application.Current as App).Windows;
+            WindowCollection windows = this.Windows;
 
             foreach (var window in windows)
             {
@@ -765,7 +765,7 @@ namespace MagicScreenshotWPF
         /// </summary>
         public Window GetMainWindow()
         {
-            WindowCollection windows = (Application.Current as App).Windows;
+            WindowCollection windows = this.Windows;
 
             foreach (var window in windows)
             {
@@ -783,7 +783,7 @@ namespace MagicScreenshotWPF
         /// </summary>
         public void ShowBalloonTip(string text)
         {
-            WindowCollection windows = (Application.Current as App).Windows;
+            WindowCollection windows = this.Windows;
 
             foreach (var window in windows)
             {

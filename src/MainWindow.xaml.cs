@@ -535,7 +535,7 @@ namespace MagicScreenshotWPF
             doc = _doc;
             if (!Application.Current.Dispatcher.CheckAccess())
             {
-                Application.Current.Dispatcher.Invoke((Delegate)new Action<Version, Version, XDocument>(ShowUpdateDialog), new object[] { appVersion, newVersion, doc });
+                Application.Current.Dispatcher.Invoke(new Action<Version, Version, XDocument>(ShowUpdateDialog), new object[] { appVersion, newVersion, doc });
             }
             else
             {

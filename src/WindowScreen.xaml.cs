@@ -846,7 +846,7 @@ namespace MagicScreenshotWPF
                         case PaintMode.PENCIL:
                             try
                             {
-                                Mouse.OverrideCursor = (Cursor)((TextBlock)this.Resources["CursorPencil"]).Cursor;
+                                Mouse.OverrideCursor = ((TextBlock)this.Resources["CursorPencil"]).Cursor;
                             }
                             catch (Exception ex)
                             {
@@ -856,7 +856,7 @@ namespace MagicScreenshotWPF
                         case PaintMode.MARKER:
                             try
                             {
-                                Mouse.OverrideCursor = (Cursor)((TextBlock)this.Resources["CursorMarker"]).Cursor;
+                                Mouse.OverrideCursor = ((TextBlock)this.Resources["CursorMarker"]).Cursor;
                             }
                             catch (Exception ex)
                             {
@@ -866,7 +866,7 @@ namespace MagicScreenshotWPF
                         case PaintMode.MARKERCLEAR:
                             try
                             {
-                                Mouse.OverrideCursor = (Cursor)((TextBlock)this.Resources["CursorMarker"]).Cursor;
+                                Mouse.OverrideCursor = ((TextBlock)this.Resources["CursorMarker"]).Cursor;
                             }
                             catch (Exception ex)
                             {
