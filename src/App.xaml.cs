@@ -247,7 +247,7 @@ namespace MagicScreenshotWPF
                     else
                         hotCtrlPrntScrn = new HotKey(ModifierKeys.Control, Key.Snapshot, this.GetMainWindow());
 
-                    hotCtrlPrntScrn.HotKeyPressed += hot1_HotKeyPressed;
+                    hotCtrlPrntScrn.HotKeyPressed += hotCtrlPrntScrn_HotKeyPressed;
                 }
             }
             catch (Exception ex1)
@@ -327,7 +327,7 @@ namespace MagicScreenshotWPF
                     else
                         hotPrntScrn = new HotKey(ModifierKeys.None, Key.Snapshot, this.GetMainWindow());
 
-                    hotPrntScrn.HotKeyPressed += hot3_HotKeyPressed;
+                    hotPrntScrn.HotKeyPressed += hotPrntScrn_HotKeyPressed;
                 }
 
             }
@@ -442,7 +442,7 @@ namespace MagicScreenshotWPF
             }
         }
 
-        private void hot3_HotKeyPressed(HotKey obj)
+        private void hotPrntScrn_HotKeyPressed(HotKey obj)
         {
             if (this.IsScreenshotOrSendingPhase == false)
             {
@@ -459,7 +459,7 @@ namespace MagicScreenshotWPF
             }
         }
 
-        private void hot1_HotKeyPressed(HotKey obj)
+        private void hotCtrlPrntScrn_HotKeyPressed(HotKey obj)
         {
              if (this.IsScreenshotOrSendingPhase == false)
              {
@@ -696,7 +696,7 @@ namespace MagicScreenshotWPF
         {
             if (hotCtrlPrntScrn != null)
             {
-                hotCtrlPrntScrn.HotKeyPressed -= hot1_HotKeyPressed;
+                hotCtrlPrntScrn.HotKeyPressed -= hotCtrlPrntScrn_HotKeyPressed;
                 hotCtrlPrntScrn.Dispose();
                 hotCtrlPrntScrn = null;
             }
@@ -726,7 +726,7 @@ namespace MagicScreenshotWPF
         {
             if (hotPrntScrn != null)
             {
-                hotPrntScrn.HotKeyPressed -= hot3_HotKeyPressed;
+                hotPrntScrn.HotKeyPressed -= hotPrntScrn_HotKeyPressed;
                 hotPrntScrn.Dispose();
                 hotPrntScrn = null;
             }

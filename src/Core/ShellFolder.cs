@@ -264,13 +264,13 @@ namespace MagicScreenshotWPF.Core
             }
 
             // Read the have. A name that is not in the history is ignored.
-            XmlNode nTmp = FindScreenshotNode(xmlDocument, filename)?["IsSent"];
-            if (nTmp == null) return;
+            XmlNode isSentNode = FindScreenshotNode(xmlDocument, filename)?["IsSent"];
+            if (isSentNode == null) return;
             // The lookup relies on the element names XmlSerializer writes for List<ScreenshotFile>:
             // root ArrayOfScreenshotFile, items ScreenshotFile, and the child elements Filename,
             // IsSent and IsPublic. Renaming those properties, or adding XML naming attributes to
             // ScreenshotFile, changes what these lookups find.
-            nTmp.InnerText = true.ToString();
+            isSentNode.InnerText = true.ToString();
             xmlDocument.Save(xmlPath);
         }
 
@@ -300,9 +300,9 @@ namespace MagicScreenshotWPF.Core
             }
 
             // Read the have. A name that is not in the history is ignored.
-            XmlNode nTmp = FindScreenshotNode(xmlDocument, filename)?["IsPublic"];
-            if (nTmp == null) return;
-            nTmp.InnerText = isPublic.ToString();
+            XmlNode isPublicNode = FindScreenshotNode(xmlDocument, filename)?["IsPublic"];
+            if (isPublicNode == null) return;
+            isPublicNode.InnerText = isPublic.ToString();
             xmlDocument.Save(xmlPath);
         }
 
@@ -329,10 +329,10 @@ namespace MagicScreenshotWPF.Core
             }
 
             // Read the have. A name that is not in the history is ignored.
-            XmlNode nTmp = FindScreenshotNode(xmlDocument, filename);
-            if (nTmp == null) return;
-            XmlNode nTmp2 = xmlDocument.SelectSingleNode("/ArrayOfScreenshotFile");
-            nTmp2.RemoveChild(nTmp);
+            XmlNode screenshotNode = FindScreenshotNode(xmlDocument, filename);
+            if (screenshotNode == null) return;
+            XmlNode rootNode = xmlDocument.SelectSingleNode("/ArrayOfScreenshotFile");
+            rootNode.RemoveChild(screenshotNode);
             xmlDocument.Save(xmlPath);
         }
 
@@ -366,10 +366,10 @@ namespace MagicScreenshotWPF.Core
             }
 
             // Read the have
-            XmlNode nTmp2 = xmlDocument.SelectSingleNode("/ArrayOfScreenshotFile");
+            XmlNode rootNode = xmlDocument.SelectSingleNode("/ArrayOfScreenshotFile");
             // RemoveAll drops the root's attributes and children. This leaves an empty
             // ArrayOfScreenshotFile element, which LoadScreenshotsXml reads back as an empty list.
-            nTmp2.RemoveAll();
+            rootNode.RemoveAll();
             xmlDocument.Save(xmlPath);
         }
 
@@ -383,10 +383,10 @@ namespace MagicScreenshotWPF.Core
         {
             // This deletes from the user's Documents folder, not from AppData. A missing file is
             // ignored.
-            string xmlPath = DocumentsFolder() + filename;
-            if (File.Exists(xmlPath))
+            string filePath = DocumentsFolder() + filename;
+            if (File.Exists(filePath))
             {
-                File.Delete(xmlPath);
+                File.Delete(filePath);
             }
         }
 
